@@ -187,12 +187,12 @@ public class PathFollow : MonoBehaviour
 		// The start segment is random unless startpoint is non-zero. In that case count sits one
 		// step before it, and GetNextPoint then advances onto it.
 		this.count = UnityEngine.Random.Range(0, this.pointcount);
-		this.soundCount = this.count;
 		this.startpoint = Mathf.Clamp(this.startpoint, 0, this.pointcount - 1);
 		if (this.startpoint != 0)
 		{
 			this.count = this.startpoint - this.dir;
 		}
+		this.soundCount = this.count;
 		this.endpoint = Mathf.Clamp(this.endpoint, 0, this.pointcount - 1);
 		pathFollow.GetNextPoint();
 	}
@@ -407,12 +407,11 @@ public class PathFollow : MonoBehaviour
 		PathFollow pathFollow = this;
 		this.count += this.dir;
 		this.soundCount += this.dir;
-		// soundCount may equal pointcount here, because only values above it are wrapped.
 		if (this.soundCount < 0)
 		{
 			this.soundCount += this.pointcount;
 		}
-		else if (this.soundCount > this.pointcount)
+		else if (this.soundCount >= this.pointcount)
 		{
 			this.soundCount -= this.pointcount;
 		}
