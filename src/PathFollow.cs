@@ -165,17 +165,14 @@ public class PathFollow : MonoBehaviour
 		this.fPathBezierNormal = new Vector3[this.pointcount];
 		this.bPathBezierPoint = new Vector3[this.pointcount];
 		this.bPathBezierNormal = new Vector3[this.pointcount];
-		// Only the array for the starting direction is filled. ComputePoints reads only the
-		// forward arrays, so starting Backward leaves them all zero.
-		if (this.direction == Direction.Forward)
+		// ComputePoints reads only the forward arrays, so they are filled for either starting
+		// direction; the backward arrays only for a Backward start.
+		for (int i = 0; i < this.pointcount; i++)
 		{
-			for (int i = 0; i < this.pointcount; i++)
-			{
-				this.fPathBezierPoint[i] = Vector3.Lerp(this.pathPoint[i], this.pathPoint[(i + 1 != this.pointcount) ? (i + 1) : 0], 0.5f);
-				this.fPathBezierNormal[i] = Vector3.Lerp(this.pathNormal[i], this.pathNormal[(i + 1 != this.pointcount) ? (i + 1) : 0], 0.5f);
-			}
+			this.fPathBezierPoint[i] = Vector3.Lerp(this.pathPoint[i], this.pathPoint[(i + 1 != this.pointcount) ? (i + 1) : 0], 0.5f);
+			this.fPathBezierNormal[i] = Vector3.Lerp(this.pathNormal[i], this.pathNormal[(i + 1 != this.pointcount) ? (i + 1) : 0], 0.5f);
 		}
-		else
+		if (this.direction == Direction.Backward)
 		{
 			for (int i = 0; i < this.pointcount; i++)
 			{
@@ -183,7 +180,7 @@ public class PathFollow : MonoBehaviour
 				this.bPathBezierNormal[i] = Vector3.Lerp(this.pathNormal[i], this.pathNormal[(i - 1 != -1) ? (i - 1) : (this.pointcount - 1)], 0.5f);
 			}
 		}
-		this.dir = 1;
+		this.dir = (this.direction == Direction.Forward) ? 1 : -1;
 		// The start segment is random unless startpoint is non-zero. In that case count sits one
 		// step before it, and GetNextPoint then advances onto it.
 		this.count = UnityEngine.Random.Range(0, this.pointcount);

@@ -203,7 +203,7 @@ public class Sound : MonoBehaviour {
 	/// <summary>
 	/// Must run before Start and FixedUpdate, which read PathScript.
 	/// </summary>
-	public void Main () {
+	public void Awake () {
 		CamObject = GameObject.Find ("TrackCam");
 		PathScript = CamObject.GetComponent("PathFollow");
 	}

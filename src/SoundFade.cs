@@ -76,7 +76,7 @@ public class SoundFade : MonoBehaviour {
 		old_t = PathScript.t;
    	}
    
-	public void Main () {
+	public void Awake () {
 		fadeScript = (CameraFade)(GetComponent("CameraFade"));
 		
 		CamObject = GameObject.Find ("TrackCam");

@@ -23,14 +23,10 @@ namespace UnityEngine
 			Input.Clear();
 		}
 
-		/// <summary>Loads the scene: each component's Awake and then its Main, as UnityScript runs a script's top-level code.</summary>
+		/// <summary>Loads the scene: each component's Awake.</summary>
 		public static void Load()
 		{
-			foreach (Component component in Live())
-			{
-				Send(component, "Awake");
-				Send(component, "Main");
-			}
+			Send(Live(), "Awake");
 		}
 
 		/// <summary>

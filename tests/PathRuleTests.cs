@@ -38,6 +38,24 @@ public class PathRuleTests
 	}
 
 	[Fact]
+	public void StartingBackwardKeepsTheCameraOnTheTrackAndDownWalksItBack()
+	{
+		PathFollow follow = OnTheCurve(10).follow;
+		follow.direction = Direction.Backward;
+		Engine.Load();
+		Engine.Frame();
+		Input.Press("down");
+		float farthest = 0f;
+		SceneTests.Run(4f, () =>
+		{
+			Vector3 p = follow.transform.position;
+			farthest = MathF.Max(farthest, MathF.Abs(MathF.Sqrt(p.x * p.x + p.z * p.z) - Scene.TrackRadius) + MathF.Abs(p.y));
+		});
+		Assert.InRange(farthest, 0f, 0.1f);
+		Assert.InRange(follow.count, 4, 8);
+	}
+
+	[Fact]
 	public void AForwardPassWrapsAtTheSeamAndLandsTheSoundsAtPlaceZero()
 	{
 		Scene scene = OnTheCurve(36);
