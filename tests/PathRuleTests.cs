@@ -48,8 +48,7 @@ public class PathRuleTests
 		float farthest = 0f;
 		SceneTests.Run(4f, () =>
 		{
-			Vector3 p = follow.transform.position;
-			farthest = MathF.Max(farthest, MathF.Abs(MathF.Sqrt(p.x * p.x + p.z * p.z) - Scene.TrackRadius) + MathF.Abs(p.y));
+			farthest = MathF.Max(farthest, SceneTests.OffTheTrack(follow.transform.position));
 		});
 		Assert.InRange(farthest, 0f, 0.1f);
 		Assert.InRange(follow.count, 4, 8);

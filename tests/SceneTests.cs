@@ -19,6 +19,9 @@ public class SceneTests
 		}
 	}
 
+	/// <summary>How far a point lies from the example's ring track, which is level at height 0.</summary>
+	internal static float OffTheTrack(Vector3 p) => MathF.Abs(MathF.Sqrt(p.x * p.x + p.z * p.z) - Scene.TrackRadius) + MathF.Abs(p.y);
+
 	internal static float Distance(Vector3 a, Vector3 b) => MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
 
 	private static Sound Sound(Scene scene, cType method) => scene.sounds.First(s => s.method == method);
@@ -34,8 +37,7 @@ public class SceneTests
 		float farthest = 0f;
 		Run(5f, () =>
 		{
-			Vector3 p = follow.transform.position;
-			farthest = MathF.Max(farthest, MathF.Abs(MathF.Sqrt(p.x * p.x + p.z * p.z) - Scene.TrackRadius) + MathF.Abs(p.y));
+			farthest = MathF.Max(farthest, OffTheTrack(follow.transform.position));
 		});
 		Assert.InRange(follow.count, 8, 14);
 		Assert.Equal(follow.count, follow.soundCount);
