@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -140,9 +139,8 @@ public class PathFollow : MonoBehaviour
 
 	public void Awake()
 	{
-		PathFollow pathFollow = this;
 		this.originalRotation = base.transform.rotation;
-		Mesh mesh = RuntimeServices.Coerce(RuntimeServices.GetProperty(this.path.GetComponent(typeof(MeshFilter)), "sharedMesh"), typeof(Mesh)) as Mesh;
+		Mesh mesh = ((MeshFilter)this.path.GetComponent(typeof(MeshFilter))).sharedMesh;
 		// Vertices are read in pairs, and each pair gives one path point, so an odd final vertex
 		// is ignored.
 		this.pointcount = mesh.vertexCount / 2;
@@ -191,12 +189,11 @@ public class PathFollow : MonoBehaviour
 		}
 		this.soundCount = this.count;
 		this.endpoint = Mathf.Clamp(this.endpoint, 0, this.pointcount - 1);
-		pathFollow.GetNextPoint();
+		this.GetNextPoint();
 	}
 
 	public void Update()
 	{
-		PathFollow pathFollow = this;
 		// Pressing both keys in the same frame sets neither direction.
 		if (Input.GetKeyDown("up") && !Input.GetKeyDown("down"))
 		{
@@ -249,7 +246,7 @@ public class PathFollow : MonoBehaviour
 			this.t = 1f - this.t;
 			this.relativeEndPoint = this.endpoint;
 			this.direction = Direction.Backward;
-			pathFollow.GetNextPoint();
+			this.GetNextPoint();
 		}
 		else if (this.moveSpeed > 0f && this.direction == Direction.Backward)
 		{
@@ -263,7 +260,7 @@ public class PathFollow : MonoBehaviour
 			// This is the same relativeEndPoint rule Start uses for forward travel.
 			this.relativeEndPoint = this.pointcount - this.endpoint;
 			this.direction = Direction.Forward;
-			pathFollow.GetNextPoint();
+			this.GetNextPoint();
 		}
 	}
 
@@ -401,7 +398,6 @@ public class PathFollow : MonoBehaviour
 	/// </summary>
 	public void GetNextPoint()
 	{
-		PathFollow pathFollow = this;
 		this.count += this.dir;
 		this.soundCount += this.dir;
 		if (this.soundCount < 0)
@@ -412,8 +408,8 @@ public class PathFollow : MonoBehaviour
 		{
 			this.soundCount -= this.pointcount;
 		}
-		pathFollow.CheckPoints();
-		pathFollow.ComputePoints();
+		this.CheckPoints();
+		this.ComputePoints();
 		this.spotLight.transform.localRotation = Quaternion.identity;
 		// The spotlight tilts linearly to -7 degrees by segment 170, then back by 7 degrees over
 		// the next 150 segments.
