@@ -229,9 +229,9 @@ public class PathFollow : MonoBehaviour
 		{
 			this.moveSpeed = Mathf.SmoothStep(this.oldMoveSpeed, 0f, this.manual_t / this.smoothstep_speed);
 		}
-		if (this.manual_dir == -1 && this.moveSpeed > this.max_speed * -1f)
+		if (this.manual_dir == -1 && this.moveSpeed > -this.max_speed)
 		{
-			this.moveSpeed = Mathf.SmoothStep(this.oldMoveSpeed, this.max_speed * -1f, this.manual_t / this.smoothstep_speed);
+			this.moveSpeed = Mathf.SmoothStep(this.oldMoveSpeed, -this.max_speed, this.manual_t / this.smoothstep_speed);
 		}
 		// When the sign of the speed flips, the segment index is shifted by two and t is mirrored,
 		// so the camera stays in place while it walks the points the other way.
@@ -292,13 +292,13 @@ public class PathFollow : MonoBehaviour
 			}
 			// Adds a vertical sway, then pulls the camera back and up from the path point along
 			// its current axes.
-			this.transform.position += this.transform.up * (Mathf.Sin(oscillationTime / 20f * 3.14159274f * 2f) / this.cam_oscil_jitter_divisor) - this.transform.forward * this.cam_offset_back + this.transform.up * this.cam_offset_up;
+			this.transform.position += this.transform.up * (Mathf.Sin(oscillationTime / 20f * Mathf.PI * 2f) / this.cam_oscil_jitter_divisor) - this.transform.forward * this.cam_offset_back + this.transform.up * this.cam_offset_up;
 			translateTime += Time.deltaTime;
 			if (translateTime > this.cam_translate_rate)
 			{
 				translateTime %= this.cam_translate_rate;
 			}
-			this.transform.position += this.transform.right * (Mathf.Sin(translateTime / this.cam_translate_rate * 3.14159274f * 2f) / (this.cam_translate_jitter_divisor * 4f));
+			this.transform.position += this.transform.right * (Mathf.Sin(translateTime / this.cam_translate_rate * Mathf.PI * 2f) / (this.cam_translate_jitter_divisor * 4f));
 			if (this.dir == 1)
 			{
 				// The up direction follows the curve of the interpolated normals. When moving
@@ -319,8 +319,8 @@ public class PathFollow : MonoBehaviour
 			{
 				this.transform.LookAt(this.GetBezierPoint(this.backwards_bezPoint, this.backwards_nextnextPoint, this.backwards_nextBezPoint, 1f - this.t), this.transform.TransformDirection(0f, 1f, 0f));
 			}
-			this.transform.position += this.transform.right * (Mathf.Sin(translateTime / this.cam_translate_rate * 3.14159274f * 2f) / this.cam_translate_jitter_divisor);
-			this.transform.Rotate(0f, 0f, Mathf.Sin(translateTime / this.cam_translate_rate * 3.14159274f * 2f) / (this.cam_translate_jitter_divisor / 10f));
+			this.transform.position += this.transform.right * (Mathf.Sin(translateTime / this.cam_translate_rate * Mathf.PI * 2f) / this.cam_translate_jitter_divisor);
+			this.transform.Rotate(0f, 0f, Mathf.Sin(translateTime / this.cam_translate_rate * Mathf.PI * 2f) / (this.cam_translate_jitter_divisor / 10f));
 			if (this.objectToTrack)
 			{
 				// A tracked object, if set, overrides the look direction computed above.
@@ -352,13 +352,13 @@ public class PathFollow : MonoBehaviour
 				{
 					easeProgress += 0.5f * Time.deltaTime * Mathf.Abs(this.moveSpeed);
 					// This is a sine ease. At easeProgress 0.5 the factor is about 0.29.
-					easeFactor = 1f - Mathf.Sin((1f - easeProgress) * 3.14159274f * 0.5f);
+					easeFactor = 1f - Mathf.Sin((1f - easeProgress) * Mathf.PI * 0.5f);
 					this.t = Mathf.Lerp(0f, 1f, easeFactor);
 				}
 				else
 				{
 					easeProgress -= 0.5f * Time.deltaTime * Mathf.Abs(this.moveSpeed);
-					easeFactor = 1f - Mathf.Sin((1f - easeProgress) * 3.14159274f * 0.5f);
+					easeFactor = 1f - Mathf.Sin((1f - easeProgress) * Mathf.PI * 0.5f);
 					this.t = Mathf.Lerp(1f, 0f, easeFactor);
 				}
 				if (this.t >= 1f)
@@ -415,11 +415,11 @@ public class PathFollow : MonoBehaviour
 		// the next 150 segments.
 		if (this.count < 170)
 		{
-			this.spotLight.transform.Rotate((float)this.count / (float)170 * 7f * -1f, 0f, 0f);
+			this.spotLight.transform.Rotate(this.count / 170f * -7f, 0f, 0f);
 		}
 		else
 		{
-			this.spotLight.transform.Rotate(7f * -1f + ((float)this.count - (float)170) / (float)150 * 7f, 0f, 0f);
+			this.spotLight.transform.Rotate(-7f + (this.count - 170f) / 150f * 7f, 0f, 0f);
 		}
 	}
 

@@ -103,6 +103,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float PI = System.MathF.PI;
+
 		public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 
 		internal static float Clamp01(float t) => t < 0f ? 0f : t > 1f ? 1f : t;
