@@ -43,9 +43,8 @@ public class CameraFade : MonoBehaviour
 			{
 				// The rate is applied per fixed step, so at 0.0001 a full fade from alpha 1 takes
 				// 10000 fixed steps.
-				float num = this.renderer.material.color.a - this.rate;
 				Color color = this.renderer.material.color;
-				color.a = num;
+				color.a = this.renderer.material.color.a - this.rate;
 				this.renderer.material.color = color;
 			}
 			if (this.renderer.material.color.a <= 0f)

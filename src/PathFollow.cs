@@ -448,76 +448,77 @@ public class PathFollow : MonoBehaviour
 
 	public void ComputePoints()
 	{
-		// num and num2 are one and two steps ahead in the travel direction. num3 and num4 are the
-		// backward counterparts, offset by one more because the midpoints sit after each point.
-		int num = this.count + this.dir;
-		int num2 = this.count + 2 * this.dir;
-		while (num < 0)
+		// nextIndex and nextNextIndex are one and two steps ahead in the travel direction.
+		// backwardsNextIndex and backwardsNextNextIndex are the backward counterparts, offset by
+		// one more because the midpoints sit after each point.
+		int nextIndex = this.count + this.dir;
+		int nextNextIndex = this.count + 2 * this.dir;
+		while (nextIndex < 0)
 		{
-			num += this.pointcount;
+			nextIndex += this.pointcount;
 		}
-		while (num >= this.pointcount)
+		while (nextIndex >= this.pointcount)
 		{
-			num -= this.pointcount;
+			nextIndex -= this.pointcount;
 		}
-		while (num2 < 0)
+		while (nextNextIndex < 0)
 		{
-			num2 += this.pointcount;
+			nextNextIndex += this.pointcount;
 		}
-		while (num2 >= this.pointcount)
+		while (nextNextIndex >= this.pointcount)
 		{
-			num2 -= this.pointcount;
+			nextNextIndex -= this.pointcount;
 		}
 		// The wrap loops keep every index in 0..pointcount-1 for any count.
-		int num3 = this.count - this.dir - 1;
-		int num4 = this.count - 2 * this.dir - 1;
-		while (num3 < 0)
+		int backwardsNextIndex = this.count - this.dir - 1;
+		int backwardsNextNextIndex = this.count - 2 * this.dir - 1;
+		while (backwardsNextIndex < 0)
 		{
-			num3 += this.pointcount;
+			backwardsNextIndex += this.pointcount;
 		}
-		while (num3 >= this.pointcount)
+		while (backwardsNextIndex >= this.pointcount)
 		{
-			num3 -= this.pointcount;
+			backwardsNextIndex -= this.pointcount;
 		}
-		while (num4 < 0)
+		while (backwardsNextNextIndex < 0)
 		{
-			num4 += this.pointcount;
+			backwardsNextNextIndex += this.pointcount;
 		}
-		while (num4 >= this.pointcount)
+		while (backwardsNextNextIndex >= this.pointcount)
 		{
-			num4 -= this.pointcount;
+			backwardsNextNextIndex -= this.pointcount;
 		}
 		this.currentPoint = this.fPathBezierPoint[this.count];
 		if (this.dir == 1)
 		{
-			this.nextPoint = this.pathPoint[num];
+			this.nextPoint = this.pathPoint[nextIndex];
 		}
 		else
 		{
-			this.nextPoint = this.pathPoint[num3];
+			this.nextPoint = this.pathPoint[backwardsNextIndex];
 		}
-		this.bezPoint = this.fPathBezierPoint[num];
-		this.nextnextPoint = this.pathPoint[num2];
-		this.nextBezPoint = this.fPathBezierPoint[num2];
-		this.backwards_bezPoint = this.fPathBezierPoint[num3];
-		this.backwards_nextnextPoint = this.pathPoint[num4];
-		this.backwards_nextBezPoint = this.fPathBezierPoint[num4];
+		this.bezPoint = this.fPathBezierPoint[nextIndex];
+		this.nextnextPoint = this.pathPoint[nextNextIndex];
+		this.nextBezPoint = this.fPathBezierPoint[nextNextIndex];
+		this.backwards_bezPoint = this.fPathBezierPoint[backwardsNextIndex];
+		this.backwards_nextnextPoint = this.pathPoint[backwardsNextNextIndex];
+		this.backwards_nextBezPoint = this.fPathBezierPoint[backwardsNextNextIndex];
 		if (this.dir == 1)
 		{
 			this.currentNormal = this.fPathBezierNormal[this.count];
-			this.nextNormal = this.pathNormal[num];
-			this.bezNormal = this.fPathBezierNormal[num];
+			this.nextNormal = this.pathNormal[nextIndex];
+			this.bezNormal = this.fPathBezierNormal[nextIndex];
 		}
 		else
 		{
-			int num5 = this.count - 1;
-			while (num5 < 0)
+			int previousIndex = this.count - 1;
+			while (previousIndex < 0)
 			{
-				num5 += this.pointcount;
+				previousIndex += this.pointcount;
 			}
-			this.currentNormal = this.fPathBezierNormal[num5];
-			this.nextNormal = this.pathNormal[num3];
-			this.bezNormal = this.fPathBezierNormal[num3];
+			this.currentNormal = this.fPathBezierNormal[previousIndex];
+			this.nextNormal = this.pathNormal[backwardsNextIndex];
+			this.bezNormal = this.fPathBezierNormal[backwardsNextIndex];
 		}
 	}
 
