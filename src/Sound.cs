@@ -18,8 +18,8 @@ public class Sound : MonoBehaviour {
 	private int init=0;
 	private float rnd=0.0f;
 	
-	private dynamic CamObject;
-	private dynamic PathScript;
+	private GameObject CamObject;
+	private PathFollow PathScript;
 	
 	private float old_loc=0;
 	
@@ -205,7 +205,7 @@ public class Sound : MonoBehaviour {
 	/// </summary>
 	public void Awake () {
 		CamObject = GameObject.Find ("TrackCam");
-		PathScript = CamObject.GetComponent("PathFollow");
+		PathScript = (PathFollow)CamObject.GetComponent("PathFollow");
 	}
 
 }

@@ -21,8 +21,8 @@ public class SoundFade : MonoBehaviour {
 	
 	private CameraFade fadeScript;
 	
-	private dynamic CamObject;
-	private dynamic PathScript;
+	private GameObject CamObject;
+	private PathFollow PathScript;
 	
 	float old_t = 0;
 
@@ -80,6 +80,6 @@ public class SoundFade : MonoBehaviour {
 		fadeScript = (CameraFade)(GetComponent("CameraFade"));
 		
 		CamObject = GameObject.Find ("TrackCam");
-		PathScript = CamObject.GetComponent("PathFollow");
+		PathScript = (PathFollow)CamObject.GetComponent("PathFollow");
 	}
 }
